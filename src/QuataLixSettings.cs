@@ -9,7 +9,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using Microsoft.Win32;
 
 using DevExpress.Utils;
-using DevExpress.Data;
 using DevExpress.XtraEditors;
 
 using Service.Mapping.Lib;
@@ -77,10 +76,11 @@ namespace Service.Mapping.Brivirix.QuataLix
 		{
 			if (disposing)
 			{
-				// The key is closed but not set to null, so Reset and Save on a disposed instance
-				// use a closed key.
+				// The key is flushed, not closed: Mono shares one handle among all keys open on the
+				// same path, and closing one breaks the others, such as the provider's own. The
+				// handle is left to the key's finalizer.
 				if (m_Registry != null)
-					m_Registry.Close();
+					m_Registry.Flush();
 			}
 		}
 
@@ -190,11 +190,11 @@ namespace Service.Mapping.Brivirix.QuataLix
 				// returns it writable.
 				RegistryKey key = Registry.CurrentUser.CreateSubKey(value);
 				// If the key cannot be opened, the previous key and path stay in use. The old key
-				// is closed only after the new one is open.
+				// is flushed, not closed (see Dispose), only after the new one is open.
 				if (key != null)
 				{
 					if (m_Registry != null)
-						m_Registry.Close();
+						m_Registry.Flush();
 					m_Subkey = value;
 					m_Registry = key;
 				}

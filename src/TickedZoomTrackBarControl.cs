@@ -8,7 +8,6 @@ using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.Utils;
-using DevExpress.Utils.Layout;
 using DevExpress.Utils.Drawing;
 using DevExpress.Utils.Drawing.Helpers;
 using DevExpress.XtraEditors.Repository;
