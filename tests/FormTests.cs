@@ -21,7 +21,7 @@ namespace LocationMaps.Tests
             int readyZoom = bar.Value;
 
             bar.Value = 5;
-            int zoomFromBar = map.Zoom;
+            int zoomFromBar = map.State.Zoom;
             typeof(Control).GetMethod("OnMouseWheel", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(map, new object[] { new MouseEventArgs(MouseButtons.None, 0, 10, 10, 120) });
 

@@ -9,20 +9,6 @@ namespace Service.Mapping.Lib
     [Description("Data of the map's OnLoadingError event.")]
     public class OnLoadingErrorEventArgs : EventArgs
     {
-        /// <summary>
-        /// Initializes a new instance of the OnLoadingErrorEventArgs class.
-        /// </summary>
-        [Description("Initializes a new instance of the OnLoadingErrorEventArgs class.")]
-        public OnLoadingErrorEventArgs(Exception error)
-        {
-            Error = error;
-        }
-
-        /// <summary>
-        /// Gets the reason the map did not load.
-        /// </summary>
-        [Description("Gets the reason the map did not load.")]
-        public Exception Error { get; private set; }
     }
 
     /// <summary>
