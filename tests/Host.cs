@@ -122,12 +122,21 @@ namespace LocationMaps.Tests
                 Captured();
         }
 
-        private static string StartWebApplication()
+        /// <summary>
+        /// A loopback port that nothing listens on.
+        /// </summary>
+        public static int FreePort()
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
+            return port;
+        }
+
+        private static string StartWebApplication()
+        {
+            int port = FreePort();
             string directory = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(directory, "stubs/WebApplication/webapp.py")))
                 directory = Path.GetDirectoryName(directory.TrimEnd('/'));

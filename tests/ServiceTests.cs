@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using System.Xml;
 using Service.Mapping.Brivirix.QuataLix;
@@ -25,10 +23,7 @@ namespace LocationMaps.Tests
         [Fact]
         public void InitializeThrowsNotInitializedWhenTheSessionIsRefusedOrUnreachable()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            string unreachable = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/session";
-            probe.Stop();
+            string unreachable = "http://127.0.0.1:" + Host.FreePort() + "/session";
             LocationMapService refused = new LocationMapService(), nothingListening = new LocationMapService();
 
             Exception refusal = Assert.Throws<Exception>(() => refused.Initialize(null, Host.Url, "test-application", "", null, 400, 300));
