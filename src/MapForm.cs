@@ -136,7 +136,7 @@ namespace Service.Mapping.Brivirix.QuataLix
                 base.InitializeComponents();
                 InitializeComponent();
                 lblVersion.Text = string.Format(CultureInfo.CurrentCulture,
-                    "Version {0}.{1}.{2}", version.Major, version.Minor, version.Revision);
+                    "Version {0}.{1}.{2}", version.Major, version.Minor, version.Build);
             }
             finally
             {

@@ -175,7 +175,7 @@ namespace Service.Mapping.Brivirix.QuataLix
 		[System.ComponentModel.Description("Cleans up any resources being used.")]
 		protected override void Dispose(bool disposing)
 		{
-			// Only the writer is released here.
+			// The writer is released here, and the reader's own key by the base.
 			if (disposing)
 			{
 				if (settingsWriter != null)
@@ -183,6 +183,7 @@ namespace Service.Mapping.Brivirix.QuataLix
 					settingsWriter.Dispose();
 				}
 			}
+			base.Dispose(disposing);
 		}
 	
 		/// <summary>

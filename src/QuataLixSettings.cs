@@ -573,7 +573,7 @@ namespace Service.Mapping.Brivirix.QuataLix
 				"ShowProximityOnLabels",
 				"ShowThumbnailOnLabels",
 				"UseArrowLabels",
-				"LabelScale",
+				"LabelScaleTrackbar",
 				"TransferProximities",
 				"LastWindowWidth",
 				"LastWindowHeight",
